@@ -11,7 +11,6 @@ using System.Diagnostics;
 using System.Web;
 using System.Net;
 using System.Threading;
-using OpenNETCF.Drawing;
 using OpenNETCF_Test.WindowsCE;
 using System.Runtime.InteropServices;
 using OpenNETCF.Media;
@@ -29,10 +28,6 @@ namespace ceTwit2
 		public static  int Friends = 1;
         public static int Direct = 2;
         public static int Replies = 3;
-		/// <summary>
-		/// Only menu_friends_Click assigns timeline. The replies and direct menu clicks change only
-		/// the check marks.
-		/// </summary>
 		public static int timeline = Friends;
 		public static int evenR = 215;
 		public static int evenG = 215;
@@ -276,9 +271,9 @@ namespace ceTwit2
 		}
 		private void timeline2_MouseDown(object sender, MouseEventArgs e)
 		{
-			// The row is derived from the screen Y position. For example, with ItemHeight 53, Y =
-			// 120 and TopIndex 0, the result is 0 + 2 + 1 = 3.
-			timeline2.SelectedIndex = timeline2.TopIndex + Control.MousePosition.Y/ timeline2.ItemHeight + 1;
+			// The row is derived from the tap's Y position in the list. For example, with ItemHeight
+			// 53, Y = 120 and TopIndex 0, the result is 0 + 2 = 2.
+			timeline2.SelectedIndex = timeline2.TopIndex + e.Y/ timeline2.ItemHeight;
 			// This starts a press-and-hold. contextTimer fires after 500 ms, and MouseUp disables
 			// it first, so only a hold of 500 ms or more opens the context menu.
 			contextTimer.Enabled = true;
@@ -840,8 +835,8 @@ namespace ceTwit2
 				DateTime currtime = System.DateTime.Now;
 				tCompare = currtime - System.IO.File.GetCreationTime(cacheDir + "\\avatars\\" + screen_name + "-"+ filename);
 			}
-			// The cached file is reused while the Hours component of its age is under 24.
-			if ((System.IO.File.Exists(cacheDir + "\\avatars\\" + screen_name + "-"+ filename))&& (tCompare.Hours < 24)){
+			// The cached file is reused while it is under 24 hours old.
+			if ((System.IO.File.Exists(cacheDir + "\\avatars\\" + screen_name + "-"+ filename))&& (tCompare.TotalHours < 24)){
 				return;
 			}
 			// Replacing "_normal" with "_bigger" requests the larger variant of the same avatar.
@@ -989,6 +984,7 @@ namespace ceTwit2
 				threadLock = true;
 				Text = "fetching updates..";
 				Cursor.Current = Cursors.WaitCursor;
+				timeline = Friends;
 				timelineChecks(Friends);
 				fetch_timeline(URLDirect);
 				fetch_timeline(URLReplies);
@@ -1647,6 +1643,7 @@ namespace ceTwit2
 		private void menu_replies_Click(object sender, System.EventArgs e)
 		{
 			Cursor.Current = Cursors.WaitCursor;
+			timeline = Replies;
 			timelineChecks(Replies);
 			tweetUpdate(ref ReplyTable);
 			Cursor.Current = Cursors.Default;
@@ -1654,6 +1651,7 @@ namespace ceTwit2
 		private void menu_direct_Click(object sender, System.EventArgs e)
 		{
 			Cursor.Current = Cursors.WaitCursor;
+			timeline = Direct;
 			timelineChecks(Direct);
 			tweetUpdate(ref DirectTable);
 			Cursor.Current = Cursors.Default;
