@@ -296,6 +296,10 @@ namespace ceTwit2.Tests
 			Assert.Equal(Text(Row(101)), app.Ui(() => Clipboard.GetText()));
 			app.Click("menu_jumptotop");
 			Assert.Equal(-1, app.Ui(() => Form.timeline2.SelectedIndex));
+			Select(101);
+			app.Click("contextmenu_Cancel");
+			Assert.Equal(-1, app.Ui(() => Form.timeline2.SelectedIndex));
+			Assert.Equal(8, app.Ui(() => ((ContextMenu)app.Field("contextMenu1")).MenuItems.Count));
 
 			int rows = app.Ui(() => Form.Height / Form.timeline2.ItemHeight);
 			app.Ui(() => Form.timeline2.SelectedIndex = 0);
@@ -305,11 +309,11 @@ namespace ceTwit2.Tests
 			Assert.Equal(0, app.Ui(() => Form.timeline2.SelectedIndex));
 
 			var hold = (System.Windows.Forms.Timer)app.Field("contextTimer");
-			int y = app.Ui(() => Form.timeline2.ItemHeight) * 2 + 5;
-			app.Call("timeline2_MouseDown", Form.timeline2, new MouseEventArgs(MouseButtons.Left, 1, 5, y, 0));
+			var tap = new MouseEventArgs(MouseButtons.Left, 1, 5, app.Ui(() => Form.timeline2.ItemHeight) * 2 + 5, 0);
+			app.Call("timeline2_MouseDown", Form.timeline2, tap);
 			Assert.Equal(2, app.Ui(() => Form.timeline2.SelectedIndex));
 			Assert.True(app.Ui(() => hold.Enabled));
-			app.Call("timeline2_MouseUp", Form.timeline2, new MouseEventArgs(MouseButtons.Left, 1, 5, y, 0));
+			app.Call("timeline2_MouseUp", Form.timeline2, tap);
 			Assert.False(app.Ui(() => hold.Enabled));
 		}
 

@@ -1389,7 +1389,6 @@ namespace ceTwit2
 
 		private void contextmenu_Cancel_Click(object sender, System.EventArgs e)
 		{
-			contextMenu1.Dispose();
 			timeline2.SelectedIndex = -1;
 		}
 
