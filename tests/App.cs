@@ -69,7 +69,7 @@ namespace ceTwit2.Tests
 			ui.SetApartmentState(ApartmentState.STA);
 			ui.Start();
 			ready.WaitOne();
-			WaitFor(() => Form.IsHandleCreated && !(bool)Field("loadTimer", f => ((System.Windows.Forms.Timer)f).Enabled) && ceTwit.dt.Rows.Count > 0);
+			WaitFor(() => !Form.loadTimer.Enabled && ceTwit.dt.Rows.Count > 0);
 		}
 
 		public static void Proxy(int port)
@@ -92,7 +92,6 @@ namespace ceTwit2.Tests
 
 		// The main window's private members, as its menus and handlers see them.
 		public object Field(string name) { return typeof(ceTwit).GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form); }
-		public T Field<T>(string name, Func<object, T> f) { return f(Field(name)); }
 		public void Click(string menu) { Ui(() => ((MenuItem)Field(menu)).PerformClick()); }
 		public object Call(string method, params object[] args)
 		{
