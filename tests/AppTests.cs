@@ -25,6 +25,20 @@ namespace ceTwit2.Tests
 		void Idle() { app.WaitFor(() => !Form.threadLock && !Form.loadTimer.Enabled && !Form.refreshTimer.Enabled); }
 		string Text(int i) { return app.Ui(() => ceTwit.tweetText[i]); }
 		void Key(string handler, Keys key) { app.Call(handler, Form, new KeyEventArgs(key)); }
+		// A key press as the message loop hands it on: to the focused control's pre-processing
+		// (focus moves, command keys), then to its window procedure (KeyPreview, KeyDown).
+		void Press(Keys key)
+		{
+			app.Ui(() =>
+			{
+				Control c = Form;
+				while (c.Controls.Cast<Control>().Any(x => x.ContainsFocus))
+					c = c.Controls.Cast<Control>().First(x => x.ContainsFocus);
+				var m = Message.Create(c.Handle, 0x100, (IntPtr)key, IntPtr.Zero);
+				if (c.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed)
+					typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(c, new object[] { m });
+			});
+		}
 		static T Get<T>(object o, string name) { return (T)App.Get(o, name); }
 		void Refresh()
 		{
@@ -251,15 +265,33 @@ namespace ceTwit2.Tests
 		{
 			Select(104);
 			int i = Row(104);
-			Key("ceTwit_KeyDown", Keys.Enter);
+			var popup = (Label)app.Field("popuplabel");
+			app.Ui(() => Form.timeline2.Focus());
+			Press(Keys.Enter);
 			Assert.True(app.Ui(() => ((Panel)app.Field("panel1")).Visible));
-			Assert.Equal(Text(i), app.Ui(() => ((Label)app.Field("popuplabel")).Text));
+			Assert.Equal(Text(i), app.Ui(() => popup.Text));
 			app.Ui(() => ((Button)app.Field("button2")).PerformClick());
 			Assert.Equal("alice: my first post", app.Ui(() => ((TextBox)app.Field("replyStatus")).Text));
-			Key("ceTwit_KeyDown", Keys.Down);
-			Assert.Equal(Text(i + 1), app.Ui(() => ((Label)app.Field("popuplabel")).Text));
+			// Each key press moves one row while the popup holds the focus.
+			Press(Keys.Down);
+			Assert.Equal(i + 1, app.Ui(() => Form.timeline2.SelectedIndex));
+			Assert.Equal(Text(i + 1), app.Ui(() => popup.Text));
+			Press(Keys.Up);
+			Assert.Equal(i, app.Ui(() => Form.timeline2.SelectedIndex));
+			Assert.Equal(Text(i), app.Ui(() => popup.Text));
 			app.Ui(() => ((Button)app.Field("button1")).PerformClick());
 			Assert.False(app.Ui(() => ((Panel)app.Field("panel1")).Visible));
+			Assert.Equal(i, app.Ui(() => Form.timeline2.SelectedIndex));
+
+			// In the Replies view the replied-to post comes from the row the list shows.
+			app.Click("menu_replies");
+			int reply = app.Ui(() => ceTwit.ReplyTable.Rows.IndexOf(ceTwit.ReplyTable.Select("id=104")[0]));
+			app.Ui(() => Form.timeline2.SelectedIndex = reply);
+			Key("ceTwit_KeyDown", Keys.Enter);
+			app.Ui(() => ((Button)app.Field("button2")).PerformClick());
+			Assert.Equal("alice: my first post", app.Ui(() => ((TextBox)app.Field("replyStatus")).Text));
+			app.Ui(() => ((Button)app.Field("button1")).PerformClick());
+			app.Click("menu_friends");
 		}
 
 		[Fact]

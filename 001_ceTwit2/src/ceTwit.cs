@@ -1147,6 +1147,17 @@ namespace ceTwit2
 			 }
 			
 		}
+		// While the popup is open, Up and Down go to ceTwit_KeyDown whatever has the focus: the
+		// panel and its buttons would take them as focus moves, and the list would move once more.
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			if (panel1.Visible && ((keyData == Keys.Up) || (keyData == Keys.Down)))
+			{
+				ceTwit_KeyDown(this, new KeyEventArgs(keyData));
+				return true;
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
 		private void setDelete()
 		{
 			if(timeline2.SelectedIndex>=0)
@@ -2011,8 +2022,11 @@ namespace ceTwit2
 		{
 			Cursor.Current = Cursors.WaitCursor;
 			replyStatus.Visible = true;
-			// The replied-to id is read from dt by list index.
-			replyStatus.Text = fetchSingleTweet(dt.Rows[timeline2.SelectedIndex]["in_reply_to"].ToString());
+			// The replied-to id is read by list index: from ReplyTable in the Replies view, else from dt.
+			if (menu_replies.Checked)
+				replyStatus.Text = fetchSingleTweet(ReplyTable.Rows[timeline2.SelectedIndex]["in_reply_to"].ToString());
+			else
+				replyStatus.Text = fetchSingleTweet(dt.Rows[timeline2.SelectedIndex]["in_reply_to"].ToString());
 			Cursor.Current = Cursors.Default;
 		}
 
