@@ -79,10 +79,10 @@ namespace ceTwit2.Tests
 		[Fact]
 		public void Job02_RefreshAddsNewPostsAndAsksOnlyForNewerOnes()
 		{
-			var id = long.Parse(Regex.Match(App.Api("bob", "POST", "statuses/update.xml", "status=fresh+from+bob"), "<id>(\\d+)").Groups[1].Value);
+			var id = long.Parse(Regex.Match(App.Api("bob", "POST", "statuses/update.xml", "status=fresh+from+bob+%E2%98%95"), "<id>(\\d+)").Groups[1].Value);
 			Refresh();
 			Assert.Equal(0, Row(id));
-			Assert.StartsWith("bob: fresh from bob (ceTwit)", Text(0));
+			Assert.StartsWith("bob: fresh from bob \u2615 (ceTwit)", Text(0));
 			Assert.Matches(@"^ceTwit@\d+:\d\d$", app.Ui(() => Form.Text));
 			Assert.Equal(id, ceTwit.since_id);
 			Refresh();
@@ -153,17 +153,19 @@ namespace ceTwit2.Tests
 		{
 			app.Click("menu_TwitterStatus");
 			var w = app.Window<status>();
-			app.Ui(() => w.statusText.Text = "posting from the test");
+			app.Ui(() => w.statusText.Text = "posting from the caf\u00e9");
 			Assert.Equal("119", app.Ui(() => Get<Label>(w, "charCount").Text));
 			app.Menu(w, "Update");
 			app.WaitFor(() => w.IsDisposed);
-			Assert.Single(app.Ui(() => ceTwit.dt.Select("text = 'posting from the test'")));
-			Assert.Contains("posting from the test", App.Api("bob", "GET", "statuses/friends_timeline.xml"));
+			Assert.Single(app.Ui(() => ceTwit.dt.Select("text = 'posting from the caf\u00e9'")));
+			Assert.Contains("posting from the caf\u00e9", App.Api("bob", "GET", "statuses/friends_timeline.xml"));
 		}
 
 		[Fact]
 		public void Job05_ConnectionErrorKeepsTheTextAndEditMenuWorks()
 		{
+			var autoRefresh = (OpenNETCF_Test.WindowsCE.LargeIntervalTimer)app.Field("lit");
+			app.Click("menu_AutoRefresh");
 			app.Click("menu_TwitterStatus");
 			var w = app.Window<status>();
 			app.Ui(() => { w.statusText.Text = "kept"; w.statusText.Select(4, 0); });
@@ -179,8 +181,12 @@ namespace ceTwit2.Tests
 			App.Proxy(app.Port);
 			Assert.StartsWith("Connection Error", app.Ui(() => w.statusLabel.Text));
 			Assert.Equal("keptAuto Text 1keptAuto Text 1", app.Ui(() => w.statusText.Text));
+			Assert.False(autoRefresh.Enabled);
 			app.Menu(w, "Cancel");
 			Assert.True(app.Ui(() => w.IsDisposed));
+			// Auto-refresh, paused while the window was open, goes on again.
+			Assert.True(autoRefresh.Enabled);
+			app.Click("menu_AutoRefresh");
 		}
 
 		[Fact]
@@ -244,6 +250,15 @@ namespace ceTwit2.Tests
 			app.Ui(() => Confirm("menu_favoriteno", false));
 			Assert.Contains("<favorited>true</favorited>", App.Api("alice", "GET", "statuses/show/101.xml"));
 
+			// In the Replies view Favorite takes the row the list shows.
+			app.Click("menu_replies");
+			app.Ui(() => Form.timeline2.SelectedIndex = ceTwit.ReplyTable.Rows.IndexOf(ceTwit.ReplyTable.Select("id=104")[0]));
+			w = Confirm("menu_favoriteyes");
+			Assert.Equal("104", app.Ui(() => w.label1.Text));
+			Assert.Contains("<favorited>true</favorited>", App.Api("alice", "GET", "statuses/show/104.xml"));
+			app.Ui(() => w.Close());
+			app.Click("menu_friends");
+
 			var id = long.Parse(Regex.Match(App.Api("alice", "POST", "statuses/update.xml", "status=to+delete"), "<id>(\\d+)").Groups[1].Value);
 			Refresh();
 			Select(101);
@@ -252,6 +267,14 @@ namespace ceTwit2.Tests
 			Select(id);
 			app.Call("setDelete");
 			Assert.True(app.Ui(() => ((MenuItem)app.Field("menuContext_delete")).Enabled));
+			// Delete too follows the view: the Replies row there is not alice's own.
+			int own = Row(id);
+			app.Click("menu_replies");
+			app.Ui(() => Form.timeline2.SelectedIndex = own);
+			app.Call("setDelete");
+			Assert.False(app.Ui(() => ((MenuItem)app.Field("menuContext_delete")).Enabled));
+			app.Click("menu_friends");
+			Select(id);
 			w = Confirm("menuContext_delete");
 			Assert.Equal("Done", app.Ui(() => Get<Label>(w, "label2").Text));
 			Assert.Empty(app.Ui(() => ceTwit.dt.Select("id=" + id)));
@@ -271,7 +294,7 @@ namespace ceTwit2.Tests
 			Assert.True(app.Ui(() => ((Panel)app.Field("panel1")).Visible));
 			Assert.Equal(Text(i), app.Ui(() => popup.Text));
 			app.Ui(() => ((Button)app.Field("button2")).PerformClick());
-			Assert.Equal("alice: my first post", app.Ui(() => ((TextBox)app.Field("replyStatus")).Text));
+			Assert.Equal("alice: my first post \u2615", app.Ui(() => ((TextBox)app.Field("replyStatus")).Text));
 			// Each key press moves one row while the popup holds the focus.
 			Press(Keys.Down);
 			Assert.Equal(i + 1, app.Ui(() => Form.timeline2.SelectedIndex));
@@ -289,7 +312,7 @@ namespace ceTwit2.Tests
 			app.Ui(() => Form.timeline2.SelectedIndex = reply);
 			Key("ceTwit_KeyDown", Keys.Enter);
 			app.Ui(() => ((Button)app.Field("button2")).PerformClick());
-			Assert.Equal("alice: my first post", app.Ui(() => ((TextBox)app.Field("replyStatus")).Text));
+			Assert.Equal("alice: my first post \u2615", app.Ui(() => ((TextBox)app.Field("replyStatus")).Text));
 			app.Ui(() => ((Button)app.Field("button1")).PerformClick());
 			app.Click("menu_friends");
 		}
@@ -373,6 +396,13 @@ namespace ceTwit2.Tests
 			Assert.True(File.GetLastWriteTime(file) > DateTime.Now.AddMinutes(-1));
 			ceTwit.download_avatar("http://twitter.com/profile_images/bob_normal.png", "../bob");
 			Assert.False(File.Exists(app.Cache + "\\avatars\\../bob-bob_normal.png"));
+
+			// An avatar that can't be stored (the card is gone) costs no entries of the feed.
+			ceTwit.cacheDir = app.Cache + "/gone/card";
+			var ids = new[] { "one", "two" }.Select(t => Regex.Match(App.Api("bob", "POST", "statuses/update.xml", "status=avatar+" + t), "<id>(\\d+)").Groups[1].Value).ToArray();
+			Refresh();
+			ceTwit.cacheDir = app.Cache;
+			Assert.All(ids, id => Assert.Single(app.Ui(() => ceTwit.dt.Select("id=" + id))));
 		}
 
 		[Fact]
@@ -396,6 +426,11 @@ namespace ceTwit2.Tests
 
 			app.Click("menu_Appearance");
 			w = app.Window<Appearance>();
+			// A height that is not a number saves nothing and keeps the window open.
+			app.Ui(() => Get<TextBox>(w, "listheight").Text = "");
+			app.Menu(w, "Save");
+			Assert.False(app.Ui(() => w.IsDisposed));
+			Assert.Equal(60, app.Ui(() => Form.timeline2.ItemHeight));
 			app.Ui(() => Get<Button>(w, "buttonDefault").PerformClick());
 			Assert.Equal(215, app.Ui(() => Get<NumericUpDown>(w, "evenR").Value));
 			app.Menu(w, "Cancel");

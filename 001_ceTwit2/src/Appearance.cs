@@ -72,6 +72,7 @@ namespace ceTwit2
             setEvenColor();
             setOddColor();
             setReplyColor();
+            setDirectColor();
             // Item height is read from the live timeline list rather than a stored field.
             // timeline2 must be an OwnerDrawnList or the cast throws.
             listheight.Text = ((OpenNETCF.Windows.Forms.OwnerDrawnList)ceTwit.staticVar.timeline2).ItemHeight.ToString();
@@ -182,6 +183,7 @@ namespace ceTwit2
                 ceTwit.AutoTextArray[5] = AutoText5.Text;        
 
             }
+            UserNode.Close();
             ((OpenNETCF.Windows.Forms.OwnerDrawnList)ceTwit.staticVar.timeline2).ItemHeight = listheightI;
             ceTwit.fontSize = fontsizeI;
             ceTwit.avatars = showAvatarsCheck.Checked;
@@ -222,8 +224,15 @@ namespace ceTwit2
 
         private void menuItem2_Click(object sender, EventArgs e)
         {
-            // If saving throws, Show and Close are skipped and this form stays open.
-            saveUserData();
+            // Item height text that is not a number saves nothing, and this form stays open.
+            try
+            {
+                saveUserData();
+            }
+            catch (FormatException)
+            {
+                return;
+            }
             ceTwit.staticVar.Show();
             
             Close();

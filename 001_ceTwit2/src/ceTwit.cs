@@ -13,6 +13,7 @@ using System.Net;
 using System.Threading;
 using OpenNETCF_Test.WindowsCE;
 using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
 using OpenNETCF.Media;
 using System.Text;
 namespace ceTwit2
@@ -418,6 +419,9 @@ namespace ceTwit2
 			// stop seeing them.
 			dt1.AcceptChanges();
 		}
+		// Auto-refresh fetches on the timer's thread, so fetch_timeline and tweetUpdate run one
+		// at a time: the other thread waits instead of changing the same tables.
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		private void fetch_timeline(string urlIn)
 		{
 			String t_screen_name = "";
@@ -516,9 +520,8 @@ namespace ceTwit2
 							LastCommString = LastCommString + " Response error from twitter trying to recover ";
 						}
 
-						// The response is re-encoded as ASCII before parsing, so any character
-						// outside ASCII reaches the reader as '?'.
-						MemoryStream str = new MemoryStream( Encoding.ASCII.GetBytes(LastCommString) );
+						// The response is re-encoded as UTF-8, the encoding its XML declaration names.
+						MemoryStream str = new MemoryStream( Encoding.UTF8.GetBytes(LastCommString) );
 						XmlTextReader tReader = new XmlTextReader(str);
 						tReader.XmlResolver = null;
 
@@ -839,16 +842,25 @@ namespace ceTwit2
 			if ((System.IO.File.Exists(cacheDir + "\\avatars\\" + screen_name + "-"+ filename))&& (tCompare.TotalHours < 24)){
 				return;
 			}
-			// Replacing "_normal" with "_bigger" requests the larger variant of the same avatar.
-			HttpWebRequest wReq = (HttpWebRequest)WebRequest.Create(imageUrl.Replace("_normal","_bigger"));
-			
-			HttpWebResponse wResp = (HttpWebResponse)wReq.GetResponse();
-			System.IO.Stream s = wResp.GetResponseStream();
-			Image img = new Bitmap(s);
-			// The file is stored as JPEG under "screen_name-filename", the same name tweetUpdate
-			// looks for.
-			img.Save(cacheDir + "\\avatars\\" +screen_name + "-" + filename, System.Drawing.Imaging.ImageFormat.Jpeg);
-			s.Close();
+			// An avatar that can't be fetched or stored leaves the stock image in its row; the
+			// entry itself is kept and the rest of the feed is still read.
+			try
+			{
+				// Replacing "_normal" with "_bigger" requests the larger variant of the same avatar.
+				HttpWebRequest wReq = (HttpWebRequest)WebRequest.Create(imageUrl.Replace("_normal","_bigger"));
+
+				using (HttpWebResponse wResp = (HttpWebResponse)wReq.GetResponse())
+				using (System.IO.Stream s = wResp.GetResponseStream())
+				using (Image img = new Bitmap(s))
+				{
+					// The file is stored as JPEG under "screen_name-filename", the same name
+					// tweetUpdate looks for.
+					img.Save(cacheDir + "\\avatars\\" +screen_name + "-" + filename, System.Drawing.Imaging.ImageFormat.Jpeg);
+				}
+			}
+			catch (Exception)
+			{
+			}
 		}
 		/// <summary>
 		/// The name is rejected if it contains '\\', '/' or ':', which keeps the composed path
@@ -862,6 +874,7 @@ namespace ceTwit2
 				return false;
 			return name.IndexOfAny(Path.InvalidPathChars) < 0;
 		}
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		private void tweetUpdate(ref DataTable dt1)
 		{
 			if (!tweetUpdateLock)
@@ -1162,9 +1175,10 @@ namespace ceTwit2
 		{
 			if(timeline2.SelectedIndex>=0)
 			{
-				// The check always reads dt whatever the view. Delete is enabled only for the
+				// The check reads the table of the view shown. Delete is enabled only for the
 				// user's own posts.
-				if( (dt.Rows[timeline2.SelectedIndex]["screen_name"].ToString()).Equals(username))
+				DataTable shown = (timeline == Replies) ? ReplyTable : (timeline == Direct) ? DirectTable : dt;
+				if( (shown.Rows[timeline2.SelectedIndex]["screen_name"].ToString()).Equals(username))
 				{
 				menuContext_delete.Enabled = true;
 				}else{
@@ -1423,13 +1437,14 @@ namespace ceTwit2
 			status status2 = new status();
 			
 			status2.statusLabel.Text = "Reply to user";
-			// An empty selection makes tweetText[-1] throw, and the catch swallows it.
 			status2.statusText.Text = "@" + strArray[0] + " ";
 			status2.Show();
 			}
 			catch
 			{
-				
+				// An empty selection makes tweetText[-1] throw: no window opens, so auto-refresh
+				// goes back on.
+				litControl(true);
 			}
 		}
 
@@ -1694,12 +1709,14 @@ namespace ceTwit2
 			
 			int i = timeline2.SelectedIndex;
 			string screenidname ="";
-			if(timeline == Friends)
+			// The post is read from the table of the view shown; direct messages have none.
+			DataTable shown = (timeline == Replies) ? ReplyTable : dt;
+			if(timeline != Direct)
 			{
 				if (timeline2.SelectedIndex >= 0)
 				{
-					status_id = dt.Rows[timeline2.SelectedIndex]["id"].ToString();
-					screenidname = dt.Rows[timeline2.SelectedIndex]["screen_name"].ToString() + ":" + dt.Rows[timeline2.SelectedIndex]["text"].ToString();
+					status_id = shown.Rows[timeline2.SelectedIndex]["id"].ToString();
+					screenidname = shown.Rows[timeline2.SelectedIndex]["screen_name"].ToString() + ":" + shown.Rows[timeline2.SelectedIndex]["text"].ToString();
 				}
 			}
 			try{
@@ -1724,12 +1741,14 @@ namespace ceTwit2
 			int i = timeline2.SelectedIndex;
 			string screenidname ="";
 			
-			if(timeline == Friends)
+			// The post is read from the table of the view shown; direct messages have none.
+			DataTable shown = (timeline == Replies) ? ReplyTable : dt;
+			if(timeline != Direct)
 			{
 				if (timeline2.SelectedIndex >= 0)
 				{
-					status_id = dt.Rows[timeline2.SelectedIndex]["id"].ToString();
-					screenidname = dt.Rows[timeline2.SelectedIndex]["screen_name"].ToString() + ":" + dt.Rows[timeline2.SelectedIndex]["text"].ToString();
+					status_id = shown.Rows[timeline2.SelectedIndex]["id"].ToString();
+					screenidname = shown.Rows[timeline2.SelectedIndex]["screen_name"].ToString() + ":" + shown.Rows[timeline2.SelectedIndex]["text"].ToString();
 				}
 
 			}
@@ -1762,12 +1781,14 @@ namespace ceTwit2
 			int i = timeline2.SelectedIndex;
 			string screenidname ="";
 			
-			if(timeline == Friends)
+			// The post is read from the table of the view shown; direct messages have none.
+			DataTable shown = (timeline == Replies) ? ReplyTable : dt;
+			if(timeline != Direct)
 			{
 				if (timeline2.SelectedIndex >= 0)
 				{
-					status_id = dt.Rows[timeline2.SelectedIndex]["id"].ToString();
-					screenidname = dt.Rows[timeline2.SelectedIndex]["screen_name"].ToString() + ":" + dt.Rows[timeline2.SelectedIndex]["text"].ToString();
+					status_id = shown.Rows[timeline2.SelectedIndex]["id"].ToString();
+					screenidname = shown.Rows[timeline2.SelectedIndex]["screen_name"].ToString() + ":" + shown.Rows[timeline2.SelectedIndex]["text"].ToString();
 				}
 				
 			}
@@ -1898,17 +1919,19 @@ namespace ceTwit2
 					// link found.
 					url = testarr[0] + "-thumb.jpg";
 					HttpWebRequest wReq = (HttpWebRequest)WebRequest.Create(url);
-					HttpWebResponse wResp = (HttpWebResponse)wReq.GetResponse();
-					System.IO.Stream s = wResp.GetResponseStream();
-					Image img = new Bitmap(s);
-					twitPicBox1.Image = img;
-					TwitPicbutton.Text = "Hide TwitPic";
+					using (HttpWebResponse wResp = (HttpWebResponse)wReq.GetResponse())
+					using (System.IO.Stream s = wResp.GetResponseStream())
+					{
+						Image img = new Bitmap(s);
+						twitPicBox1.Image = img;
+						TwitPicbutton.Text = "Hide TwitPic";
+					}
 					Cursor.Current = Cursors.Default;
-					s.Close();
 				}
 				catch(Exception eixi)
 				{
 					LastCommString = "An error occured loading a twitpic " + eixi.ToString();
+					Cursor.Current = Cursors.Default;
 				}
 			}
 			}
@@ -1978,7 +2001,7 @@ namespace ceTwit2
 							LastCommString = LastCommString.Replace("\n","\r\n");
 							//assume 200 for single lookup
 
-					MemoryStream str = new MemoryStream( Encoding.ASCII.GetBytes(LastCommString) );
+					MemoryStream str = new MemoryStream( Encoding.UTF8.GetBytes(LastCommString) );
 					XmlTextReader tReader = new XmlTextReader(str);
 					tReader.XmlResolver = null;
 						while(tReader.Read())

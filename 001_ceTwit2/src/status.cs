@@ -184,8 +184,8 @@ namespace ceTwit2
 		public status()
 		{
 			this.InitializeComponent();
-			// Disables the main form's controls while this form is open; they are turned back on
-			// after a successful send.
+			// Pauses auto-refresh while this form is open; it resumes after a successful send or
+			// Cancel.
 			ceTwit.staticVar.litControl(false);
 		}
 
@@ -318,9 +318,8 @@ namespace ceTwit2
 					try
 					{
 						ceTwit.LastCommString = ceTwit.LastCommString.Replace("\n", "\r\n");
-						// The reply is read as ASCII, so any non-ASCII character in it arrives as
-						// '?' in the stored text.
-						var oStream = new System.IO.MemoryStream(System.Text.ASCIIEncoding.ASCII.GetBytes(ceTwit.LastCommString));
+						// The reply is re-encoded as UTF-8, the encoding its XML declaration names.
+						var oStream = new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(ceTwit.LastCommString));
 						var xRead = new XmlTextReader(oStream);
 						xRead.XmlResolver = null;
 						// A direct-message reply is not parsed, so only public posts are added to
@@ -458,6 +457,7 @@ namespace ceTwit2
 		{
 			statusLabel.Text = "";
 			ceTwit.dUser = "";
+			ceTwit.staticVar.litControl(true);
 			ceTwit.staticVar.Show();
 			this.Close();
 		}
@@ -475,7 +475,9 @@ namespace ceTwit2
 					// replaced.
 					part1 = statusText.Text.Substring(0, statusText.SelectionStart);
 					part2 = statusText.Text.Substring(statusText.SelectionStart);
-					statusText.Text = part1 + (string)cb.GetData(DataFormats.Text) + part2;
+					// As with typing, only as much as MaxLength leaves room for goes in.
+					string pasted = (string)cb.GetData(DataFormats.Text);
+					statusText.Text = part1 + pasted.Substring(0, Math.Max(0, Math.Min(pasted.Length, statusText.MaxLength - statusText.TextLength))) + part2;
 				}
 			}
 			catch
@@ -487,6 +489,7 @@ namespace ceTwit2
 		{
 			string part1 = "";
 			string part2 = "";
+			insertText = insertText.Substring(0, Math.Max(0, Math.Min(insertText.Length, statusText.MaxLength - statusText.TextLength)));
 			part1 = statusText.Text.Substring(0, statusText.SelectionStart);
 			part2 = statusText.Text.Substring(statusText.SelectionStart);
 			statusText.Text = part1 + insertText + part2;
