@@ -1171,14 +1171,18 @@ namespace ceTwit2
 			}
 			return base.ProcessCmdKey(ref msg, keyData);
 		}
+		// The table whose rows the list shows in the current view.
+		private DataTable shownTable()
+		{
+			return (timeline == Replies) ? ReplyTable : (timeline == Direct) ? DirectTable : dt;
+		}
 		private void setDelete()
 		{
 			if(timeline2.SelectedIndex>=0)
 			{
 				// The check reads the table of the view shown. Delete is enabled only for the
 				// user's own posts.
-				DataTable shown = (timeline == Replies) ? ReplyTable : (timeline == Direct) ? DirectTable : dt;
-				if( (shown.Rows[timeline2.SelectedIndex]["screen_name"].ToString()).Equals(username))
+				if( (shownTable().Rows[timeline2.SelectedIndex]["screen_name"].ToString()).Equals(username))
 				{
 				menuContext_delete.Enabled = true;
 				}else{
@@ -1710,7 +1714,7 @@ namespace ceTwit2
 			int i = timeline2.SelectedIndex;
 			string screenidname ="";
 			// The post is read from the table of the view shown; direct messages have none.
-			DataTable shown = (timeline == Replies) ? ReplyTable : dt;
+			DataTable shown = shownTable();
 			if(timeline != Direct)
 			{
 				if (timeline2.SelectedIndex >= 0)
@@ -1742,7 +1746,7 @@ namespace ceTwit2
 			string screenidname ="";
 			
 			// The post is read from the table of the view shown; direct messages have none.
-			DataTable shown = (timeline == Replies) ? ReplyTable : dt;
+			DataTable shown = shownTable();
 			if(timeline != Direct)
 			{
 				if (timeline2.SelectedIndex >= 0)
@@ -1782,7 +1786,7 @@ namespace ceTwit2
 			string screenidname ="";
 			
 			// The post is read from the table of the view shown; direct messages have none.
-			DataTable shown = (timeline == Replies) ? ReplyTable : dt;
+			DataTable shown = shownTable();
 			if(timeline != Direct)
 			{
 				if (timeline2.SelectedIndex >= 0)

@@ -475,9 +475,7 @@ namespace ceTwit2
 					// replaced.
 					part1 = statusText.Text.Substring(0, statusText.SelectionStart);
 					part2 = statusText.Text.Substring(statusText.SelectionStart);
-					// As with typing, only as much as MaxLength leaves room for goes in.
-					string pasted = (string)cb.GetData(DataFormats.Text);
-					statusText.Text = part1 + pasted.Substring(0, Math.Max(0, Math.Min(pasted.Length, statusText.MaxLength - statusText.TextLength))) + part2;
+					statusText.Text = part1 + fitting((string)cb.GetData(DataFormats.Text)) + part2;
 				}
 			}
 			catch
@@ -485,11 +483,17 @@ namespace ceTwit2
 			}
 		}
 
+		// As with typing, only as much as MaxLength leaves room for goes in.
+		private string fitting(string text)
+		{
+			return text.Substring(0, Math.Max(0, Math.Min(text.Length, statusText.MaxLength - statusText.TextLength)));
+		}
+
 		private void insertText(string insertText)
 		{
 			string part1 = "";
 			string part2 = "";
-			insertText = insertText.Substring(0, Math.Max(0, Math.Min(insertText.Length, statusText.MaxLength - statusText.TextLength)));
+			insertText = fitting(insertText);
 			part1 = statusText.Text.Substring(0, statusText.SelectionStart);
 			part2 = statusText.Text.Substring(statusText.SelectionStart);
 			statusText.Text = part1 + insertText + part2;
