@@ -74,8 +74,7 @@ namespace ceTwit2
             setReplyColor();
             setDirectColor();
             // Item height is read from the live timeline list rather than a stored field.
-            // timeline2 must be an OwnerDrawnList or the cast throws.
-            listheight.Text = ((OpenNETCF.Windows.Forms.OwnerDrawnList)ceTwit.staticVar.timeline2).ItemHeight.ToString();
+            listheight.Text = ceTwit.staticVar.timeline2.ItemHeight.ToString();
             // NumericUpDown throws ArgumentOutOfRangeException for a value outside its
             // Minimum..Maximum. The stored font size must therefore be 7 to 12, and each colour
             // channel 0 to 255.
@@ -184,7 +183,7 @@ namespace ceTwit2
 
             }
             UserNode.Close();
-            ((OpenNETCF.Windows.Forms.OwnerDrawnList)ceTwit.staticVar.timeline2).ItemHeight = listheightI;
+            ceTwit.staticVar.timeline2.ItemHeight = listheightI;
             ceTwit.fontSize = fontsizeI;
             ceTwit.avatars = showAvatarsCheck.Checked;
             ceTwit.displayTimestamp = displayTimestamp.Checked;

@@ -79,12 +79,12 @@ namespace ceTwit2
 		public static string URLReplies = "http://twitter.com/statuses/replies.xml";
 		
 		private static Color highlight = System.Drawing.Color.FromArgb(255,255,0);
-		private Font m_itemTitleFont7 = new Font(FontFamily.GenericSansSerif, (float)7, FontStyle.Regular);
-		private Font m_itemTitleFont8 = new Font(FontFamily.GenericSansSerif, (float)8, FontStyle.Regular);
-		private Font m_itemTitleFont9 = new Font(FontFamily.GenericSansSerif, (float)9, FontStyle.Regular);
-		private Font m_itemTitleFont10 = new Font(FontFamily.GenericSansSerif, (float)10, FontStyle.Regular);
-		private Font m_itemTitleFont11 = new Font(FontFamily.GenericSansSerif, (float)11, FontStyle.Regular);
-		private Font m_itemTitleFont12 = new Font(FontFamily.GenericSansSerif, (float)12, FontStyle.Regular);
+		private Font m_itemTitleFont7 = new Font(FontFamily.GenericSansSerif, 7, FontStyle.Regular);
+		private Font m_itemTitleFont8 = new Font(FontFamily.GenericSansSerif, 8, FontStyle.Regular);
+		private Font m_itemTitleFont9 = new Font(FontFamily.GenericSansSerif, 9, FontStyle.Regular);
+		private Font m_itemTitleFont10 = new Font(FontFamily.GenericSansSerif, 10, FontStyle.Regular);
+		private Font m_itemTitleFont11 = new Font(FontFamily.GenericSansSerif, 11, FontStyle.Regular);
+		private Font m_itemTitleFont12 = new Font(FontFamily.GenericSansSerif, 12, FontStyle.Regular);
 		private SolidBrush m_itemTitleBrush = new SolidBrush(Color.Black);
 		private System.Drawing.Font m_itemDetailFont = new Font(System.Drawing.FontFamily.GenericSansSerif, fontSize, System.Drawing.FontStyle.Regular);
 		private System.Drawing.Font m_itemDetailBoldFont = new Font(System.Drawing.FontFamily.GenericSansSerif, fontSize, System.Drawing.FontStyle.Regular);
@@ -215,8 +215,8 @@ namespace ceTwit2
             tickerDelegate1 = new TickerDelegate(SetLeftTicker);
 			this.KeyUp +=new KeyEventHandler(ceTwit_KeyUp);
 
-			((OpenNETCF.Windows.Forms.OwnerDrawnList)(timeline2)).DrawItem += new OpenNETCF.Windows.Forms.DrawItemEventHandler(itemList_DrawItem);
-			((OpenNETCF.Windows.Forms.OwnerDrawnList)(timeline2)).DrawMode = OpenNETCF.Windows.Forms.DrawMode.OwnerDrawFixed;
+			timeline2.DrawItem += new OpenNETCF.Windows.Forms.DrawItemEventHandler(itemList_DrawItem);
+			timeline2.DrawMode = OpenNETCF.Windows.Forms.DrawMode.OwnerDrawFixed;
 			timeline2.MouseDown+=new MouseEventHandler(timeline2_MouseDown);
 			timeline2.MouseUp +=new MouseEventHandler(timeline2_MouseUp);
 
@@ -262,7 +262,7 @@ namespace ceTwit2
 				loadTimer.Enabled = true;
 			}
             
-			((OpenNETCF.Windows.Forms.OwnerDrawnList)(timeline2)).ItemHeight = (int) listheight;
+			timeline2.ItemHeight = listheight;
 			staticVar = this;
 		}
 
@@ -367,9 +367,9 @@ namespace ceTwit2
 					autoRefreshStart = Convert.ToBoolean(r.GetValue("autoRefreshStart",false));
 					// These registry values must be DWORDs, because the (Int32) cast throws on any
 					// other type.
-					listheight = (Int32)r.GetValue("Listheight",(Int32)53);
-					fontSize = (Int32)r.GetValue("fontSize",(Int32)8);
-					refreshtime = (Int32)r.GetValue("refreshTime",(Int32)3);
+					listheight = (Int32)r.GetValue("Listheight",53);
+					fontSize = (Int32)r.GetValue("fontSize",8);
+					refreshtime = (Int32)r.GetValue("refreshTime",3);
 					displayTimestamp = Convert.ToBoolean(r.GetValue("displayTimestamp",false));
 					cacheDir = (String)r.GetValue("cacheDir","");
 					AutoTextArray[1] = (String)r.GetValue("AutoText1","Auto Text 1");
@@ -377,18 +377,18 @@ namespace ceTwit2
 					AutoTextArray[3] = (String)r.GetValue("AutoText3","Auto Text 3");
 					AutoTextArray[4] = (String)r.GetValue("AutoText4","Auto Text 4");
 					AutoTextArray[5] = (String)r.GetValue("AutoText5","Auto Text 5");
-					evenR = (Int32)r.GetValue("evenR",(Int32)215);
-					evenG = (Int32)r.GetValue("evenG",(Int32)215);
-					evenB = (Int32)r.GetValue("evenB",(Int32)215);
-					oddR = (Int32)r.GetValue("oddR",(Int32)185);
-					oddG = (Int32)r.GetValue("oddG",(Int32)185);
-					oddB = (Int32)r.GetValue("oddB",(Int32)185);
-					replyR = (Int32)r.GetValue("replyR",(Int32)195);
-					replyG = (Int32)r.GetValue("replyG",(Int32)255);
-					replyB = (Int32)r.GetValue("replyB",(Int32)195);
-					directR = (Int32)r.GetValue("directR",(Int32)245);
-					directG = (Int32)r.GetValue("directG",(Int32)210);
-					directB = (Int32)r.GetValue("directB",(Int32)175);
+					evenR = (Int32)r.GetValue("evenR",215);
+					evenG = (Int32)r.GetValue("evenG",215);
+					evenB = (Int32)r.GetValue("evenB",215);
+					oddR = (Int32)r.GetValue("oddR",185);
+					oddG = (Int32)r.GetValue("oddG",185);
+					oddB = (Int32)r.GetValue("oddB",185);
+					replyR = (Int32)r.GetValue("replyR",195);
+					replyG = (Int32)r.GetValue("replyG",255);
+					replyB = (Int32)r.GetValue("replyB",195);
+					directR = (Int32)r.GetValue("directR",245);
+					directG = (Int32)r.GetValue("directG",210);
+					directB = (Int32)r.GetValue("directB",175);
 					// The avatars folder is created under cacheDir on every settings load so that
 					// later saves have a target.
 					if(!Directory.Exists(cacheDir + "\\avatars")){
@@ -648,19 +648,19 @@ namespace ceTwit2
 											//since_id values
 											if((urlIn.Equals(URLDirect)) )
 											{
-												tWeet[7] = (Int32)Direct;
+												tWeet[7] = Direct;
 												// Each feed keeps the highest id it has seen, so the
 												// next request asks only for newer entries.
 												if(Convert.ToInt64(fav_id) > dsince_id)
 													dsince_id = Convert.ToInt64(fav_id);
 											}else if(urlIn.Equals(URLFriend))
 											{
-												tWeet[7] = (Int32)Friends;
+												tWeet[7] = Friends;
 												if(Convert.ToInt64(fav_id) > since_id)
 													since_id = Convert.ToInt64(fav_id);												
 											}
 											else if(urlIn.Equals(URLReplies)){
-												tWeet[7] = (Int32)Replies;
+												tWeet[7] = Replies;
 												if(Convert.ToInt64(fav_id) > rsince_id)
 													rsince_id = Convert.ToInt64(fav_id);
 											}
@@ -904,7 +904,7 @@ namespace ceTwit2
 				}
 
 				Cursor.Current = Cursors.WaitCursor;
-				((OpenNETCF.Windows.Forms.OwnerDrawnList)(timeline2)).BeginUpdate();
+				timeline2.BeginUpdate();
 				timeline2.Items.Clear();
 				imageList1.Images.Clear();
 				// Error rows are listed first and real rows after them. tweetText, imageList1 and
@@ -947,7 +947,7 @@ namespace ceTwit2
 						i++;
 					}
 				}
-				((OpenNETCF.Windows.Forms.OwnerDrawnList)(timeline2)).EndUpdate();
+				timeline2.EndUpdate();
 				// The alert fires after the list is redrawn, and the flag is cleared so the same
 				// batch alerts only once.
 				if(newTweetNotify)
