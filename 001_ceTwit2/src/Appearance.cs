@@ -193,26 +193,22 @@ namespace ceTwit2
         {
             // The controls' Maximum of 255 and default Minimum of 0 keep every channel in range,
             // so FromArgb never gets an out-of-range component.
-            Color Even = Color.FromArgb((int)evenR.Value, (int)evenG.Value, (int)evenB.Value);
-            evenBox.BackColor = Even;
+            evenBox.BackColor = Color.FromArgb((int)evenR.Value, (int)evenG.Value, (int)evenB.Value);
 
         }
         private void setOddColor()
         {
-            Color Odd = Color.FromArgb((int)oddR.Value, (int)oddG.Value, (int)oddB.Value);
-            oddBox.BackColor = Odd;
+            oddBox.BackColor = Color.FromArgb((int)oddR.Value, (int)oddG.Value, (int)oddB.Value);
 
         }
         private void setReplyColor()
         {
-            Color Reply = Color.FromArgb((int)replyR.Value, (int)replyG.Value, (int)replyB.Value);
-            replyBox.BackColor = Reply;
+            replyBox.BackColor = Color.FromArgb((int)replyR.Value, (int)replyG.Value, (int)replyB.Value);
         }
 
         private void setDirectColor()
         {
-            Color Direct = Color.FromArgb((int)directR.Value, (int)directG.Value, (int)directB.Value);
-            directBox.BackColor = Direct;
+            directBox.BackColor = Color.FromArgb((int)directR.Value, (int)directG.Value, (int)directB.Value);
         }
         private void menuItem1_Click(object sender, EventArgs e)
         {

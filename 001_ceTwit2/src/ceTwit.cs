@@ -827,8 +827,7 @@ namespace ceTwit2
 		}
 
 		public static void download_avatar(String imageUrl, String screen_name){
-			String io_url = imageUrl;
-			String filename = io_url.Substring(io_url.LastIndexOf("/") + 1);
+			String filename = imageUrl.Substring(imageUrl.LastIndexOf("/") + 1);
 			if (!isAvatarFileName(screen_name + "-" + filename))
 				return;
 			// The default of 30 hours makes a missing file count as stale. An existing file's age
