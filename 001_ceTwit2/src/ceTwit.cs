@@ -212,7 +212,7 @@ namespace ceTwit2
 				VGA = false;
 			}
 			lit.Tick += new EventHandler(lit_Tick1);
-            tickerDelegate1 = new TickerDelegate(SetLeftTicker);
+            tickerDelegate1 = new TickerDelegate(startRefreshTimer);
 			this.KeyUp +=new KeyEventHandler(ceTwit_KeyUp);
 
 			timeline2.DrawItem += new OpenNETCF.Windows.Forms.DrawItemEventHandler(itemList_DrawItem);
@@ -301,11 +301,11 @@ namespace ceTwit2
 				fetch_timeline(URLReplies);
 				fetch_timeline(URLFriend);
 				// Invoke marshals onto the UI thread. The string argument is ignored;
-				// SetLeftTicker only starts refreshTimer, which redraws about 1 s later.
+				// refreshTimer redraws about 1 s later.
 				staticVar.Invoke(tickerDelegate1, new object[] { DateTime.Now.ToString() });
 			}
 		}
-        private void SetLeftTicker(string s)
+        private void startRefreshTimer(string s)
         {
             refreshTimer.Enabled = true;
         }
@@ -1931,9 +1931,9 @@ namespace ceTwit2
 					}
 					Cursor.Current = Cursors.Default;
 				}
-				catch(Exception eixi)
+				catch(Exception ex)
 				{
-					LastCommString = "An error occured loading a twitpic " + eixi.ToString();
+					LastCommString = "An error occured loading a twitpic " + ex.ToString();
 					Cursor.Current = Cursors.Default;
 				}
 			}

@@ -211,7 +211,7 @@ namespace ceTwit2
 			statusText.Enabled = false;
 			Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
-			update3();
+			sendUpdate();
 
 			Cursor.Current = System.Windows.Forms.Cursors.Default;
 			statusText.Enabled = true;
@@ -228,13 +228,13 @@ namespace ceTwit2
 			this.Close();
 		}
 
-		private void update3()
+		private void sendUpdate()
 		{
 			string screenName = "";
 			string MessageText = "";
 			string messageID = "";
 			string dateCreated = "";
-			string NewMessageText = "";
+			string inReplyToID = "";
 			DateTime createDate = System.DateTime.Now;
 			bool Err = false;
 			string userName = "";
@@ -355,7 +355,7 @@ namespace ceTwit2
 											ProfileUrl = xRead.ReadString();
 											break;
 										case "in_reply_to_status_id":
-											NewMessageText = xRead.ReadString();
+											inReplyToID = xRead.ReadString();
 											break;
 										case "source":
 											xRead.ReadString();
@@ -397,7 +397,7 @@ namespace ceTwit2
 									NewRow[6] = ceTwit.staticVar.parseDate(dateCreated);
 									NewRow[7] = ceTwit.Friends;
 									NewRow[8] = false;
-									NewRow[9] = NewMessageText;
+									NewRow[9] = inReplyToID;
 									ceTwit.dt.Rows.Add(NewRow);
 									if (ceTwit.avatars)
 									{
@@ -418,25 +418,25 @@ namespace ceTwit2
 						// the text stays so it can be sent again.
 						statusText.Text = "";
 					}
-					catch (System.NotSupportedException CL2)
+					catch (System.NotSupportedException ex)
 					{
-						this.statusLabel.Text = "NotSupportedException Error" + CL2;
-						ceTwit.LastCommString += "NotSupportedException Error: " + CL2;
+						this.statusLabel.Text = "NotSupportedException Error" + ex;
+						ceTwit.LastCommString += "NotSupportedException Error: " + ex;
 					}
-					catch (System.Xml.XmlException CL3)
+					catch (System.Xml.XmlException ex)
 					{
-						this.statusLabel.Text = "XML response Error " + CL3;
-						ceTwit.LastCommString += "XML Response Error: " + CL3;
+						this.statusLabel.Text = "XML response Error " + ex;
+						ceTwit.LastCommString += "XML Response Error: " + ex;
 					}
-					catch (System.InvalidOperationException CL4)
+					catch (System.InvalidOperationException ex)
 					{
-						this.statusLabel.Text = "InvalidOperationException " + CL4;
-						ceTwit.LastCommString += "InvalidOperationException Error: " + CL4;
+						this.statusLabel.Text = "InvalidOperationException " + ex;
+						ceTwit.LastCommString += "InvalidOperationException Error: " + ex;
 					}
-					catch (Exception CL5)
+					catch (Exception ex)
 					{
-						this.statusLabel.Text = "Exception " + CL5;
-						ceTwit.LastCommString += "Exception Error: " + CL5;
+						this.statusLabel.Text = "Exception " + ex;
+						ceTwit.LastCommString += "Exception Error: " + ex;
 					}
 				}
 			}
