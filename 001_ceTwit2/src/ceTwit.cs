@@ -1880,7 +1880,7 @@ namespace ceTwit2
 
 		private void menuItem7_Click(object sender, System.EventArgs e)
 		{
-			if (timeline2.SelectedIndex >= 0 && timeline2.SelectedIndex >= 0)
+			if (timeline2.SelectedIndex >= 0)
 			{
 				setDelete();
 

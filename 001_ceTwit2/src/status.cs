@@ -447,7 +447,7 @@ namespace ceTwit2
 		{
 			// Remaining characters, shown against the 140 limit; for example, 100 typed leaves
 			// "40".
-			charCount.Text = Convert.ToString(140 - statusText.TextLength);
+			charCount.Text = Convert.ToString(statusText.MaxLength - statusText.TextLength);
 		}
 
 		/// <summary>
